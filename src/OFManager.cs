@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class OFManager : MonoBehaviour
+{	public OFManager()
+    {
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+	public void Open()
+	{
+	}
+}
