@@ -1,0 +1,175 @@
+// Stand-in for the Unity engine's own frame loop (not Unity API): the host calls Frame once a
+// frame. It starts scripts, runs the fixed steps and the physics, updates, resumes coroutines and
+// clears the frame's input. Messages are found by name, public or not, as Unity finds them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> sCoroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
+		static readonly Dictionary<(Type, string), MethodInfo> sMessages = new Dictionary<(Type, string), MethodInfo>();
+		static float sFixedTime;
+
+		/// <summary>Every object of the scene, active or not.</summary>
+		public static IReadOnlyList<GameObject> Objects { get { return objects; } }
+
+		/// <summary>Forgets every object and restores all static state.</summary>
+		public static void Reset()
+		{
+			objects.Clear();
+			sCoroutines.Clear();
+			Physics.touching.Clear();
+			Physics.gravity = new Vector3( 0f, -9.81f, 0f );
+			Time.deltaTime = 0f;
+			Time.timeScale = 1f;
+			Time.time = 0f;
+			Time.fixedDeltaTime = 0.02f;
+			sFixedTime = 0f;
+			Input.touches = new Touch[ 0 ];
+			Input.acceleration = Vector3.zero;
+			Input.multiTouchEnabled = false;
+			Input.keysDown.Clear();
+			AudioListener.pause = false;
+			Application.quitRequested = false;
+			Camera.mainCamera = null;
+			Random.seed = 0;
+			PreviewLabs.PlayerPrefs.Forget();
+			IABAndroidManager.Forget();
+		}
+
+		public static void Frame( float seconds )
+		{
+			foreach ( MonoBehaviour script in Scripts() )
+			{
+				if ( !script.started )
+				{
+					script.started = true;
+					IEnumerator routine = Invoke( script, "Start", null ) as IEnumerator;
+					if ( routine != null && routine.MoveNext() )
+					{
+						sCoroutines.Add( new KeyValuePair<MonoBehaviour, IEnumerator>( script, routine ) );
+					}
+				}
+			}
+			// The frame's game time is cut into fixed steps; the rest carries to the next frame.
+			sFixedTime += seconds * Time.timeScale;
+			while ( sFixedTime >= Time.fixedDeltaTime - 1e-5f )
+			{
+				sFixedTime -= Time.fixedDeltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
+				Call( "FixedUpdate", null );
+				Physics.Step( Time.fixedDeltaTime );
+			}
+			sFixedTime = Math.Max( sFixedTime, 0f );
+			Time.deltaTime = seconds * Time.timeScale;
+			Time.time += Time.deltaTime;
+			Call( "Update", null );
+			foreach ( KeyValuePair<MonoBehaviour, IEnumerator> routine in sCoroutines.ToArray() )
+			{
+				if ( !routine.Value.MoveNext() )
+				{
+					sCoroutines.Remove( routine );
+				}
+			}
+			Input.touches = new Touch[ 0 ];
+			Input.keysDown.Clear();
+		}
+
+		/// <summary>Sends OnApplicationPause to every script.</summary>
+		public static void ApplicationPause( bool paused )
+		{
+			foreach ( GameObject o in objects.ToArray() )
+			{
+				SendAll( o, "OnApplicationPause", paused );
+			}
+		}
+
+		/// <summary>The enabled scripts of the active objects.</summary>
+		static List<MonoBehaviour> Scripts()
+		{
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			foreach ( GameObject o in objects.ToArray() )
+			{
+				foreach ( Component component in o.active ? o.components.ToArray() : new Component[ 0 ] )
+				{
+					MonoBehaviour script = component as MonoBehaviour;
+					if ( script != null && script.enabled )
+					{
+						scripts.Add( script );
+					}
+				}
+			}
+			return scripts;
+		}
+
+		static void Call( string message, object argument )
+		{
+			foreach ( MonoBehaviour script in Scripts() )
+			{
+				if ( script.started && script.enabled && script.gameObject.active )
+				{
+					Invoke( script, message, argument );
+				}
+			}
+		}
+
+		internal static void SendAll( GameObject target, string message, object argument )
+		{
+			foreach ( Component component in target.components.ToArray() )
+			{
+				if ( component is MonoBehaviour )
+				{
+					Send( component, message, argument );
+				}
+			}
+		}
+
+		/// <summary>Calls the method of that name if the script has one; says whether it had.</summary>
+		internal static bool Send( Component script, string message, object argument )
+		{
+			MethodInfo method = Method( script.GetType(), message );
+			if ( method != null )
+			{
+				Invoke( script, message, argument );
+			}
+			return method != null;
+		}
+
+		static object Invoke( Component script, string message, object argument )
+		{
+			MethodInfo method = Method( script.GetType(), message );
+			if ( method == null )
+			{
+				return null;
+			}
+			try
+			{
+				return method.Invoke( script, method.GetParameters().Length == 0 ? null : new object[] { argument } );
+			}
+			catch ( TargetInvocationException e )
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture( e.InnerException ).Throw();
+				throw;
+			}
+		}
+
+		static MethodInfo Method( Type type, string name )
+		{
+			MethodInfo method;
+			if ( !sMessages.TryGetValue( ( type, name ), out method ) )
+			{
+				for ( Type t = type; t != null && method == null; t = t.BaseType )
+				{
+					method = Array.Find( t.GetMethods( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ), m => m.Name == name );
+				}
+				sMessages[ ( type, name ) ] = method;
+			}
+			return method;
+		}
+	}
+}
