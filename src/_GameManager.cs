@@ -365,10 +365,6 @@ public class _GameManager : MonoBehaviour
 		{
 			PreviewLabs.PlayerPrefs.SetInt( "Difficulty", ( int )DIFFICULTY.EASY );
 		}
-		else
-		{
-			PreviewLabs.PlayerPrefs.SetInt( "Difficulty", ( int )DIFFICULTY.HARD );
-		}
 
 		mArcade = new Arcade();
 		mArcade.Init(
@@ -2042,6 +2038,7 @@ public class _GameManager : MonoBehaviour
 			( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
 			spawndisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			spawndisk.rigidbody.velocity = Vector3.zero;
+			spawndisk.rigidbody.collider.enabled = true;
 			TrailRenderer t = spawndisk.GetComponent<TrailRenderer>();
 			t.enabled = true;
 			Material mMaterial = t.material;
@@ -2823,6 +2820,7 @@ public class _GameManager : MonoBehaviour
 				currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 				currentDisk.rigidbody.velocity = Vector3.zero;
 				currentDisk.rigidbody.useGravity = true;
+				currentDisk.rigidbody.collider.enabled = true;
 				TrailRenderer t = currentDisk.GetComponent<TrailRenderer>();
 				t.enabled = true;
 				Material mMaterial = t.material;
@@ -3118,7 +3116,7 @@ public class _GameManager : MonoBehaviour
 
 			if ( m_isColourBlindOn )
 			{
-				spriteAnimState = 18;
+				spriteAnimState = 19;
 			}
 			else
 			{
@@ -3150,6 +3148,7 @@ public class _GameManager : MonoBehaviour
 			currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			currentDisk.rigidbody.velocity = Vector3.zero;
 			currentDisk.rigidbody.useGravity = true;
+			currentDisk.rigidbody.collider.enabled = true;
 
 			TrailRenderer t = currentDisk.GetComponent<TrailRenderer>();
 			t.enabled = true;
@@ -3180,7 +3179,7 @@ public class _GameManager : MonoBehaviour
 			currentDisk.GetComponent<SpawnDisk>().a_tag = "Disk_green";
 			if ( m_isColourBlindOn )
 			{
-				spriteAnimState = 18;
+				spriteAnimState = 19;
 			}
 			else
 			{
@@ -3208,6 +3207,7 @@ public class _GameManager : MonoBehaviour
 			currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			currentDisk.rigidbody.velocity = Vector3.zero;
 			currentDisk.rigidbody.useGravity = true;
+			currentDisk.rigidbody.collider.enabled = true;
 
 			TrailRenderer t = currentDisk.GetComponent<TrailRenderer>();
 			t.enabled = true;
@@ -3249,6 +3249,7 @@ public class _GameManager : MonoBehaviour
 		currentDisk1.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 		currentDisk1.rigidbody.velocity = Vector3.zero;
 		currentDisk1.rigidbody.useGravity = true;
+		currentDisk1.rigidbody.collider.enabled = true;
 
 		TrailRenderer t1 = currentDisk1.GetComponent<TrailRenderer>();
 		t1.enabled = true;
