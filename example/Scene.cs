@@ -38,7 +38,7 @@ public static class Scene
 		manager.LevelProgression = 1f;
 		manager.ArcadeMultiplierTime = 3f;
 		manager.mCoreOverloadTranstionIntervals = 0.3f;
-		manager.m_spawnTime = 5f;
+		manager.m_spawnTime = 6f;
 
 		Add<Renderer>( "FuryModeButton", manager.m_HUDPanel.transform );
 		Add<Renderer>( "NextColorIndicator", Add<Transform>( "Dummy", manager.m_HUDPanel.transform ) );
@@ -73,14 +73,14 @@ public static class Scene
 		Box( manager.m_Floor, new Vector3( 0f, -420f, 0f ), new Vector3( 800f, 40f, 400f ), false );
 		Box( new GameObject( "LeftWall" ), new Vector3( -350f, 0f, 0f ), new Vector3( 40f, 1200f, 400f ), false );
 		Box( new GameObject( "RightWall" ), new Vector3( 350f, 0f, 0f ), new Vector3( 40f, 1200f, 400f ), false );
-		Box( manager.m_Bar, new Vector3( 0f, -90f, 0f ), new Vector3( 660f, 20f, 400f ), true );
+		Box( manager.m_Bar, new Vector3( 0f, 0f, 0f ), new Vector3( 660f, 20f, 400f ), true );
 		manager.m_Bar.AddComponent<_WinLoseBar>().m_GameManager = managerObject;
 		for ( int i = 1; i <= 9; i++ )
 		{
 			GameObject trigger = ( GameObject )typeof( _GameManager ).GetField( "mOverloadTrigger" + i ).GetValue( manager );
 			trigger.tag = "OverloadTrigger";
 			trigger.active = false;
-			Box( trigger, new Vector3( 0f, -400f + 33f * i, 0f ), new Vector3( 660f, 30f, 400f ), true );
+			Box( trigger, new Vector3( 0f, -400f + 44f * i, 0f ), new Vector3( 660f, 40f, 400f ), true );
 		}
 
 		// The prefabs, inactive as prefab assets are.
