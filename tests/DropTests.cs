@@ -1,0 +1,30 @@
+using Xunit;
+
+public class DropTests : GameTest
+{
+	public DropTests() { StartClassic(); }
+
+	[Fact]
+	public void TheDropButtonWaitsForItsCooldownThenDropsSixDiscsForPoints()
+	{
+		int before = Active.Count;
+		Do( "press UserDiscDrop" );
+		Assert.Equal( before, Active.Count );
+		Do( "wait 3" );
+		before = Active.Count;
+		Do( "press UserDiscDrop" );
+		Assert.Equal( before + 6, Active.Count );
+		Assert.Equal( 20, Game.m_score );
+		Do( "wait 5", "press UserDiscDrop" );
+		Assert.Equal( 60, Game.m_score );
+	}
+
+	[Fact]
+	public void ADropScoresAtMost200()
+	{
+		Set( Game, "numberOfDiscDropPrompts", 10 );
+		Do( "wait 3", "press UserDiscDrop" );
+		Assert.Equal( 200, Game.m_score );
+		Assert.Equal( "+200", Game.m_pointsDisplay.Text );
+	}
+}
