@@ -27,4 +27,21 @@ public class DropTests : GameTest
 		Assert.Equal( 200, Game.m_score );
 		Assert.Equal( "+200", Game.m_pointsDisplay.Text );
 	}
+
+	[Fact]
+	public void AfterTheDiscPoolHasCycledADropStillLandsOnTheBoard()
+	{
+		for ( int round = 0; round < 12; round++ )
+		{
+			Do( "wait 5", "press UserDiscDrop", "wait 2" );
+			Board( "Disk_blue", "Disk_blue", "Disk_blue", "Disk_green", "Disk_green", "Disk_green" );
+			SwipeRow( 0, 2 );
+			SwipeRow( 3, 5 );
+		}
+		Do( "wait 5" );
+		int before = Active.Count;
+		Do( "press UserDiscDrop", "wait 3" );
+		var dropped = Active.GetRange( before, 6 );
+		Assert.All( dropped, d => Assert.True( d.collider.enabled && d.transform.position.y > -400f ) );
+	}
 }
