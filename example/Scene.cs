@@ -128,7 +128,7 @@ public static class Scene
 			{
 				field.SetValue( script, new GameObject( field.Name ) );
 			}
-			else if ( typeof( Component ).IsAssignableFrom( type ) && field.GetValue( script ) == null )
+			else if ( typeof( Component ).IsAssignableFrom( type ) )
 			{
 				GameObject o = new GameObject( field.Name );
 				field.SetValue( script, type == typeof( Transform ) ? o.transform : ( object )typeof( GameObject ).GetMethod( "AddComponent" ).MakeGenericMethod( type ).Invoke( o, null ) );

@@ -57,7 +57,6 @@ public abstract class GameTest : IDisposable
 
 	protected object Arcade { get { return Get( Game, "mArcade" ); } }
 	protected List<GameObject> Active { get { return ( ( IList<GameObject> )Get( Game, "m_ActiveDisks" ) ).ToList(); } }
-	protected bool Showing( UIPanel panel ) { return panel.IsShowing; }
 	protected int Saved( string key ) { return PreviewLabs.PlayerPrefs.GetInt( key ); }
 
 	/// <summary>Classic mode with the tutorial skipped: the game runs.</summary>

@@ -49,7 +49,7 @@ namespace UnityEngine
 				if ( !script.started )
 				{
 					script.started = true;
-					IEnumerator routine = Invoke( script, "Start", null ) as IEnumerator;
+					IEnumerator routine = Invoke( script, "Start", null, out _ ) as IEnumerator;
 					if ( routine != null && routine.MoveNext() )
 					{
 						sCoroutines.Add( new KeyValuePair<MonoBehaviour, IEnumerator>( script, routine ) );
@@ -113,7 +113,7 @@ namespace UnityEngine
 			{
 				if ( script.started && script.enabled && script.gameObject.active )
 				{
-					Invoke( script, message, argument );
+					Invoke( script, message, argument, out _ );
 				}
 			}
 		}
@@ -132,24 +132,18 @@ namespace UnityEngine
 		/// <summary>Calls the method of that name if the script has one; says whether it had.</summary>
 		internal static bool Send( Component script, string message, object argument )
 		{
-			MethodInfo method = Method( script.GetType(), message );
-			if ( method != null )
-			{
-				Invoke( script, message, argument );
-			}
-			return method != null;
+			bool found;
+			Invoke( script, message, argument, out found );
+			return found;
 		}
 
-		static object Invoke( Component script, string message, object argument )
+		static object Invoke( Component script, string message, object argument, out bool found )
 		{
 			MethodInfo method = Method( script.GetType(), message );
-			if ( method == null )
-			{
-				return null;
-			}
+			found = method != null;
 			try
 			{
-				return method.Invoke( script, method.GetParameters().Length == 0 ? null : new object[] { argument } );
+				return found ? method.Invoke( script, method.GetParameters().Length == 0 ? null : new object[] { argument } ) : null;
 			}
 			catch ( TargetInvocationException e )
 			{
