@@ -148,10 +148,10 @@ namespace UnityEngine
 			GameObject copy = new GameObject( name ) { tag = tag, layer = layer, active = active };
 			copies[ this ] = copy;
 			copies[ transform ] = copy.transform;
+			copy.transform.parent = parent;
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localScale = transform.localScale;
 			copy.transform.rotation = transform.rotation;
-			copy.transform.parent = parent;
 			foreach ( Component component in components )
 			{
 				if ( !( component is Transform ) )
