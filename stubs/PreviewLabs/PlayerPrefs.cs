@@ -10,6 +10,8 @@ namespace PreviewLabs
 		const string FileName = "playerprefs.txt";
 		static Dictionary<string, int> sValues;
 
+		static string FilePath { get { return Path.Combine( UnityEngine.Application.persistentDataPath, FileName ); } }
+
 		static Dictionary<string, int> Values
 		{
 			get
@@ -17,8 +19,7 @@ namespace PreviewLabs
 				if ( sValues == null )
 				{
 					sValues = new Dictionary<string, int>();
-					string path = Path.Combine( UnityEngine.Application.persistentDataPath, FileName );
-					foreach ( string line in File.Exists( path ) ? File.ReadAllLines( path ) : new string[ 0 ] )
+					foreach ( string line in File.Exists( FilePath ) ? File.ReadAllLines( FilePath ) : new string[ 0 ] )
 					{
 						int split = line.LastIndexOf( '=' );
 						sValues[ line.Substring( 0, split ) ] = int.Parse( line.Substring( split + 1 ) );
@@ -42,7 +43,7 @@ namespace PreviewLabs
 			{
 				lines.Add( pair.Key + "=" + pair.Value );
 			}
-			File.WriteAllLines( Path.Combine( UnityEngine.Application.persistentDataPath, FileName ), lines );
+			File.WriteAllLines( FilePath, lines );
 		}
 
 		/// <summary>For the engine's reset: the next use reads the file again.</summary>

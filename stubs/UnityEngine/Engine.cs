@@ -62,13 +62,13 @@ namespace UnityEngine
 			{
 				sFixedTime -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Call( "FixedUpdate", null );
+				Call( "FixedUpdate" );
 				Physics.Step( Time.fixedDeltaTime );
 			}
 			sFixedTime = Math.Max( sFixedTime, 0f );
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Call( "Update", null );
+			Call( "Update" );
 			foreach ( KeyValuePair<MonoBehaviour, IEnumerator> routine in sCoroutines.ToArray() )
 			{
 				if ( !routine.Value.MoveNext() )
@@ -107,34 +107,31 @@ namespace UnityEngine
 			return scripts;
 		}
 
-		static void Call( string message, object argument )
+		static void Call( string message )
 		{
 			foreach ( MonoBehaviour script in Scripts() )
 			{
 				if ( script.started && script.enabled && script.gameObject.active )
 				{
-					Invoke( script, message, argument, out _ );
+					Invoke( script, message, null, out _ );
 				}
 			}
 		}
 
-		internal static void SendAll( GameObject target, string message, object argument )
+		/// <summary>Calls the method of that name on every script of the object that has one; says whether any had.</summary>
+		internal static bool SendAll( GameObject target, string message, object argument )
 		{
+			bool received = false;
 			foreach ( Component component in target.components.ToArray() )
 			{
+				bool found = false;
 				if ( component is MonoBehaviour )
 				{
-					Send( component, message, argument );
+					Invoke( component, message, argument, out found );
 				}
+				received |= found;
 			}
-		}
-
-		/// <summary>Calls the method of that name if the script has one; says whether it had.</summary>
-		internal static bool Send( Component script, string message, object argument )
-		{
-			bool found;
-			Invoke( script, message, argument, out found );
-			return found;
+			return received;
 		}
 
 		static object Invoke( Component script, string message, object argument, out bool found )

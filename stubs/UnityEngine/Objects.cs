@@ -126,12 +126,7 @@ namespace UnityEngine
 		/// <summary>Calls the method of that name, public or not, on every script of the object.</summary>
 		public void SendMessage( string methodName )
 		{
-			bool received = false;
-			foreach ( Component component in components.ToArray() )
-			{
-				received |= component is MonoBehaviour && Engine.Send( component, methodName, null );
-			}
-			if ( !received )
+			if ( !Engine.SendAll( this, methodName, null ) )
 			{
 				Debug.LogWarning( "SendMessage " + methodName + " has no receiver!" );
 			}
