@@ -29,8 +29,15 @@ public abstract class GameTest : IDisposable
 		Directory.Delete( Folder, true );
 	}
 
-	/// <summary>Starts the game, or starts it again: what was saved stays.</summary>
+	/// <summary>Starts the game, or starts it again, and waits for the menu: what was saved stays.</summary>
 	protected void Launch()
+	{
+		Boot();
+		Do( "wait 1" );
+	}
+
+	/// <summary>The launch's first frame: the splash.</summary>
+	protected void Boot()
 	{
 		Engine.Reset();
 		Game = Scene.Build();

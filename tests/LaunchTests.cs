@@ -5,6 +5,9 @@ public class LaunchTests : GameTest
 	[Fact]
 	public void LaunchShowsTheMenuAndSavesTheDefaults()
 	{
+		Boot();
+		Assert.True( Game.m_splashPanel.IsShowing && !Game.m_titlePanel.IsShowing );
+		Do( "wait 1" );
 		Assert.False( Game.m_splashPanel.IsShowing );
 		Assert.True( Game.m_titlePanel.IsShowing && Game.m_startPanel.IsShowing && Game.m_RightMenuPanel.IsShowing && Game.m_optionsPanel.IsShowing );
 		Launch();

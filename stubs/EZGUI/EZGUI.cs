@@ -1,5 +1,5 @@
 // Stand-in for the EZGUI sprite and panel plug-in: sprites, texts, panels, progress bars and
-// toggle buttons that keep their state. Nothing is drawn; transitions are instant.
+// toggle buttons that keep their state. Nothing is drawn; a panel's transition takes a moment of game time.
 using UnityEngine;
 
 [RequireComponent( typeof( Renderer ) )]
@@ -24,11 +24,17 @@ public class SpriteText : MonoBehaviour
 
 public class UIPanel : MonoBehaviour
 {
-	public bool IsShowing { get; private set; }
-	public bool IsTransitioning { get { return false; } }
+	/// <summary>The game time that a panel takes to slide in or out.</summary>
+	const float TransitionTime = 0.4f;
+	float mTransitionLeft;
 
-	public void BringIn() { IsShowing = true; }
-	public void Dismiss() { IsShowing = false; }
+	public bool IsShowing { get; private set; }
+	public bool IsTransitioning { get { return mTransitionLeft > 0f; } }
+
+	public void BringIn() { IsShowing = true; mTransitionLeft = TransitionTime; }
+	public void Dismiss() { IsShowing = false; mTransitionLeft = TransitionTime; }
+
+	void Update() { mTransitionLeft -= Time.deltaTime; }
 }
 
 public class UIBistateInteractivePanel : UIPanel { }

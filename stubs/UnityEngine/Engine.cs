@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's own frame loop (not Unity API): the host calls Frame once a
 // frame. It starts scripts, runs the fixed steps and the physics, updates, resumes coroutines and
-// clears the frame's input. Messages are found by name, public or not, as Unity finds them.
+// clears the frame's input. Messages are found by name, public or not, as Unity finds them. An
+// exception thrown by a script's message or coroutine is logged on standard error and ends only that call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,7 +51,7 @@ namespace UnityEngine
 				{
 					script.started = true;
 					IEnumerator routine = Invoke( script, "Start", null, out _ ) as IEnumerator;
-					if ( routine != null && routine.MoveNext() )
+					if ( routine != null && Resume( routine ) )
 					{
 						sCoroutines.Add( new KeyValuePair<MonoBehaviour, IEnumerator>( script, routine ) );
 					}
@@ -71,7 +72,7 @@ namespace UnityEngine
 			Call( "Update" );
 			foreach ( KeyValuePair<MonoBehaviour, IEnumerator> routine in sCoroutines.ToArray() )
 			{
-				if ( !routine.Value.MoveNext() )
+				if ( !Resume( routine.Value ) )
 				{
 					sCoroutines.Remove( routine );
 				}
@@ -144,8 +145,22 @@ namespace UnityEngine
 			}
 			catch ( TargetInvocationException e )
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture( e.InnerException ).Throw();
-				throw;
+				Console.Error.WriteLine( e.InnerException );
+				return null;
+			}
+		}
+
+		/// <summary>Runs a coroutine to its next yield; says whether it goes on.</summary>
+		static bool Resume( IEnumerator routine )
+		{
+			try
+			{
+				return routine.MoveNext();
+			}
+			catch ( Exception e )
+			{
+				Console.Error.WriteLine( e );
+				return false;
 			}
 		}
 
