@@ -31,7 +31,10 @@ public static class Host
 		switch ( words.Length == 0 ? "" : words[ 0 ] )
 		{
 			case "press":
-				GameObject.Find( "_GameManager" ).SendMessage( words[ 1 ] );
+				if ( !Engine.Click( GameObject.Find( "_GameManager" ), words[ 1 ] ) )
+				{
+					Debug.LogWarning( "no button calls " + words[ 1 ] );
+				}
 				Engine.Frame( FrameTime );
 				break;
 			case "tap":

@@ -63,7 +63,8 @@ public static class Scene
 		AddPulseWave( manager.mMultiplierDisplay.transform );
 		SoundToggle soundToggle = manager.m_soundToggle.gameObject.AddComponent<SoundToggle>();
 		soundToggle.gameManager = managerObject;
-		soundToggle.m_clickSound = manager.m_clickSound;
+		soundToggle.m_clickSound = manager.m_soundToggle.gameObject.AddComponent<AudioSource>();
+		manager.m_tiltRightInstructions.Hide( true );
 		manager.mOpenFeintManager.AddComponent<OFManager>();
 		manager.m_ColorInidcator.AddComponent<PackedSprite>();
 

@@ -89,8 +89,9 @@ public class EffectTests : GameTest
 	[Fact]
 	public void TheSoundToggleSetsTheClickVolume()
 	{
-		Assert.Equal( 0f, Game.m_clickSound.volume );
+		AudioSource click = Game.m_soundToggle.GetComponent<AudioSource>();
+		Assert.Equal( 0f, click.volume );
 		Do( "press ToggleSound" );
-		Assert.Equal( 1f, Game.m_clickSound.volume );
+		Assert.Equal( 1f, click.volume );
 	}
 }

@@ -23,6 +23,16 @@ public class OptionTests : GameTest
 	}
 
 	[Fact]
+	public void ThePerkClickFollowsTheSoundOption()
+	{
+		Do( "press SetGameModeTimeAttack", "press PlayATrial" );
+		Assert.Contains( "sound m_clickSound", Output( () => Do( "press FasterSpawn" ) ) );
+		Launch();
+		Do( "press ToggleSound", "press SetGameModeTimeAttack", "press PlayATrial" );
+		Assert.DoesNotContain( "sound m_clickSound", Output( () => Do( "press FasterSpawn" ) ) );
+	}
+
+	[Fact]
 	public void ColourBlindModeDrawsTheTutorialGreensAsEveryGreen()
 	{
 		Do( "press ToggleColourBlindMode", "press SetGameModeClassic", "press TapToStart" );

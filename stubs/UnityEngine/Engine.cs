@@ -119,14 +119,20 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls the method of that name on every script of the object that has one; says whether any had.</summary>
-		internal static bool SendAll( GameObject target, string message, object argument )
+		/// <summary>A button's click, for the host: calls the method of that name once, on the first script of the object that has one.</summary>
+		public static bool Click( GameObject target, string message )
+		{
+			return SendAll( target, message, null, true );
+		}
+
+		/// <summary>Calls the method of that name on every script of the object that has one, or on the first alone; says whether any had.</summary>
+		internal static bool SendAll( GameObject target, string message, object argument, bool once = false )
 		{
 			bool received = false;
 			foreach ( Component component in target.components.ToArray() )
 			{
 				bool found = false;
-				if ( component is MonoBehaviour )
+				if ( component is MonoBehaviour && !( once && received ) )
 				{
 					Invoke( component, message, argument, out found );
 				}
