@@ -2358,6 +2358,7 @@ public class _GameManager : MonoBehaviour
 			// Game speed is applied through the global time scale, so timers and physics all scale
 			// with the level.
 			Time.timeScale = m_speedModifier;
+			m_currentTimeScale = m_speedModifier;
 
 			// start the flashing only when the bar is about to come down again or the levels got a lot squashed .
 			m_toFlash = true;
@@ -2432,6 +2433,7 @@ public class _GameManager : MonoBehaviour
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.collider.enabled = false;
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.useGravity = false;
+			m_toDestroyed[ m_toDestroyed.Count - 1 ].active = false;
 			m_toDestroyed.RemoveAt( m_toDestroyed.Count - 1 );
 		}
 	}

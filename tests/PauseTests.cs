@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,25 @@ public class PauseTests : GameTest
 		Assert.False( Game.m_PausePanel.IsShowing || Game.m_HUDPanel.IsShowing );
 		Assert.True( Game.m_titlePanel.IsShowing && Game.m_startPanel.IsShowing );
 		Assert.Equal( 1f, Time.timeScale );
+	}
+
+	[Fact]
+	public void UnpausingKeepsTheLevelsSpeed()
+	{
+		StartClassic();
+		Game.mNumberOfCombosSwiped = 3;
+		Do( "wait 0.1", "press Pause", "press Pause" );
+		Assert.Equal( 1.1f, Time.timeScale, 4 );
+	}
+
+	[Fact]
+	public void ARetryLeavesNoClearedDiscOnTheBoard()
+	{
+		Do( "press SetGameModeTimeAttack", "press PlayATrial", "press TwoDiscCombo", "press TapToStart", "wait 2" );
+		List<GameObject> cleared = Board( "Disk_blue", "Disk_blue" );
+		SwipeRow( 0, 1 );
+		Do( "press Pause", "press PauseMenuRetry" );
+		Assert.All( cleared, disc => Assert.False( disc.active ) );
 	}
 
 	[Fact]
