@@ -1,5 +1,6 @@
 // Stand-in for the EZGUI sprite and panel plug-in: sprites, texts, panels, progress bars and
-// toggle buttons that keep their state. Nothing is drawn; a panel's transition takes a moment of game time.
+// toggle buttons that keep their state. Nothing is drawn; a panel's transition takes a moment of
+// game time.
 using UnityEngine;
 
 [RequireComponent( typeof( Renderer ) )]

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's own frame loop (not Unity API): the host calls Frame once a
 // frame. It starts scripts, runs the fixed steps and the physics, updates, resumes coroutines and
 // clears the frame's input. Messages are found by name, public or not, as Unity finds them. An
-// exception thrown by a script's message or coroutine is logged on standard error and ends only that call.
+// exception thrown by a script's message or coroutine is logged on standard error and ends only
+// that call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
