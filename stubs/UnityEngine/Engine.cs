@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's own frame loop (not Unity API): the host calls Frame once a
-// frame. It starts scripts, runs the fixed steps and the physics, updates, resumes coroutines and
-// clears the frame's input. Messages are found by name, public or not, as Unity finds them. An
-// exception thrown by a script's message or coroutine is logged on standard error and ends only
-// that call.
+// frame. It starts scripts, runs the fixed steps and the physics, updates, resumes coroutines,
+// clears the frame's input and starts the sounds due. Messages are found by name, public or not,
+// as Unity finds them. An exception thrown by a script's message or coroutine is logged on
+// standard error and ends only that call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,6 +37,7 @@ namespace UnityEngine
 			Input.multiTouchEnabled = false;
 			Input.keysDown.Clear();
 			AudioListener.pause = false;
+			AudioSource.starting.Clear();
 			Application.quitRequested = false;
 			Camera.mainCamera = null;
 			Random.seed = 0;
@@ -80,6 +81,7 @@ namespace UnityEngine
 			}
 			Input.touches = new Touch[ 0 ];
 			Input.keysDown.Clear();
+			AudioSource.Hear( seconds );
 		}
 
 		/// <summary>Sends OnApplicationPause to every script.</summary>
@@ -123,7 +125,9 @@ namespace UnityEngine
 		/// <summary>A button's click, for the host: calls the method of that name once, on the first script of the object that has one.</summary>
 		public static bool Click( GameObject target, string message )
 		{
-			return SendAll( target, message, null, true );
+			bool received = SendAll( target, message, null, true );
+			AudioSource.Hear( 0f );
+			return received;
 		}
 
 		/// <summary>Calls the method of that name on every script of the object that has one, or on the first alone; says whether any had.</summary>

@@ -276,19 +276,44 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool isPlaying { get; private set; }
+		internal static readonly Dictionary<AudioSource, float> starting = new Dictionary<AudioSource, float>();
+		static float sClock;
 
-		/// <summary>An audible play is printed as "sound NAME".</summary>
-		public void Play()
+		public void Play() { Play( 0 ); }
+
+		/// <summary>Starts after that many samples at 44,100 a second.</summary>
+		public void Play( ulong delay )
 		{
 			isPlaying = true;
-			if ( volume > 0f && !AudioListener.pause )
-			{
-				Console.WriteLine( "sound " + name );
-			}
+			starting[ this ] = sClock + delay / 44100f;
 		}
 
-		public void Play( ulong delay ) { Play(); }
-		public void Stop() { isPlaying = false; }
+		public void Stop()
+		{
+			isPlaying = false;
+			starting.Remove( this );
+		}
+
+		/// <summary>
+		/// For the engine, once a script call has returned: the clock moves on, and each sound that
+		/// starts by then is printed as "sound NAME" if it is heard, its volume above 0 and the
+		/// listener not paused.
+		/// </summary>
+		internal static void Hear( float seconds )
+		{
+			sClock += seconds;
+			foreach ( KeyValuePair<AudioSource, float> sound in new List<KeyValuePair<AudioSource, float>>( starting ) )
+			{
+				if ( sound.Value <= sClock + 1e-4f )
+				{
+					starting.Remove( sound.Key );
+					if ( sound.Key.volume > 0f && !AudioListener.pause )
+					{
+						Console.WriteLine( "sound " + sound.Key.name );
+					}
+				}
+			}
+		}
 	}
 
 	public static class AudioListener
