@@ -220,7 +220,6 @@ public class Arcade
         mComboActive = false;
         HUDLayer = 1 << LayerMask.NameToLayer("UI");
         mCreditsEarned = 0;
-        mLastComboColor = null;
         mMultiplier = 1;
         mIsRunning = true;
         mGameOverTimer = 1;
@@ -236,6 +235,7 @@ public class Arcade
             EndCoreOverload();
         }
         mIsCoreOverloaded = false;
+        mLastComboColor = null;
         mOverLoadTimeOut = 0;
         Time.timeScale = 1;
         mMultiplierPitch = 1.0f;
@@ -445,7 +445,7 @@ public class Arcade
             // Drops leading entries of the disabled list that are also in the active list, so
             // index 0 below is a disc not already on screen. The loop indexes from 0 and has no
             // bound, so it assumes the pool never runs out of free discs.
-            for (int i = 0; aActiveDiscs.Contains(aDisabledDiscs[i]); ++i)
+            for (int i = 0; aActiveDiscs.Contains(aDisabledDiscs[i]); )
             {
                 aDisabledDiscs.Remove(aDisabledDiscs[i]);
             }
@@ -815,9 +815,8 @@ public class Arcade
                         else
                         {
                             // An overloaded-disc combo with no combo running marks "Free" so that
-                            // the next combo doubles. The assignment of color further down
-                            // overwrites this marker in the same call.
-                            mLastComboColor = "Free";
+                            // the next combo doubles. The marker is stored through color below.
+                            color = "Free";
                         }
 					}
 					
@@ -935,7 +934,7 @@ public class Arcade
 						}
 						else
 						{
-							mLastComboColor = "Free";
+							color = "Free";
 						}
 					}
 					

@@ -18,11 +18,11 @@ public class SoundToggle : MonoBehaviour
     {
         if (gameManager.GetComponent<_GameManager>().m_isSoundOn)
         {
-			m_clickSound.volume = 0;
+			m_clickSound.volume = clickVolume;
         }
         else
         {
-			m_clickSound.volume = clickVolume;
+			m_clickSound.volume = 0;
         }   
     }
 }

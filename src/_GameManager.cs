@@ -395,8 +395,8 @@ public class _GameManager : MonoBehaviour
 		numberOfDiscDropPrompts = 0;
 		mNumberOfCombosSwiped = 0;
 		m_lastBadConnection = null;
-		// Seeds the random generator from time since startup, so the seed varies between runs.
-		Random.seed = ( int )Time.time;
+		// Seeds the random generator from the clock, so the seed varies between runs.
+		Random.seed = ( int )System.DateTime.Now.Ticks;
 		m_bgMusicVolume = m_backgroundMusic.volume;
 		m_lastDiscTapped = null;
 		m_comboColour = null;
@@ -686,7 +686,6 @@ public class _GameManager : MonoBehaviour
 			while ( m_ActiveDisks.Contains( m_DisabledDisks[ i ] ) )
 			{
 				m_DisabledDisks.Remove( m_DisabledDisks[ i ] );
-				i++;
 				if ( i >= m_DisabledDisks.Count )
 				{
 					break;

@@ -90,8 +90,8 @@ public class EffectTests : GameTest
 	public void TheSoundToggleSetsTheClickVolume()
 	{
 		AudioSource click = Game.m_soundToggle.GetComponent<AudioSource>();
-		Assert.Equal( 0f, click.volume );
-		Do( "press ToggleSound" );
 		Assert.Equal( 1f, click.volume );
+		Do( "press ToggleSound" );
+		Assert.Equal( 0f, click.volume );
 	}
 }

@@ -29,10 +29,14 @@ public abstract class GameTest : IDisposable
 		Directory.Delete( Folder, true );
 	}
 
-	/// <summary>Starts the game, or starts it again, and waits for the menu: what was saved stays.</summary>
+	/// <summary>
+	/// Starts the game, or starts it again, and waits for the menu: what was saved stays. The
+	/// game's seed is set back to 0, so a test's discs are the same on every run.
+	/// </summary>
 	protected void Launch()
 	{
 		Boot();
+		UnityEngine.Random.seed = 0;
 		Do( "wait 1" );
 	}
 

@@ -6,11 +6,14 @@ public class LaunchTests : GameTest
 	public void LaunchShowsTheMenuAndSavesTheDefaults()
 	{
 		Boot();
+		int seed = UnityEngine.Random.seed;
 		Assert.True( Game.m_splashPanel.IsShowing && !Game.m_titlePanel.IsShowing );
 		Do( "wait 1" );
 		Assert.False( Game.m_splashPanel.IsShowing );
 		Assert.True( Game.m_titlePanel.IsShowing && Game.m_startPanel.IsShowing && Game.m_RightMenuPanel.IsShowing && Game.m_optionsPanel.IsShowing );
-		Launch();
+		Boot();
+		Assert.NotEqual( seed, UnityEngine.Random.seed );
+		Do( "wait 1" );
 		Assert.Equal( 10, Saved( "TrialAttempts" ) );
 		Assert.Equal( 10000, Saved( "Credits" ) );
 		Assert.Equal( ( int )_GameManager.DIFFICULTY.EASY, Saved( "Difficulty" ) );
