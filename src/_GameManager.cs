@@ -499,9 +499,9 @@ public class _GameManager : MonoBehaviour
 		m_RightMenuPanel.BringIn();
 		m_menuCrashSound_panel.Play( 110250 );
 		m_optionsPanel.BringIn();
-		( ( PackedSprite )m_removalDot1.GetComponent<PackedSprite>() ).PlayAnim( 1 ); // brand new dot is green status .
-		( ( PackedSprite )m_removalDot2.GetComponent<PackedSprite>() ).PlayAnim( 1 );
-		( ( PackedSprite )m_removalDot3.GetComponent<PackedSprite>() ).PlayAnim( 1 );
+		m_removalDot1.GetComponent<PackedSprite>().PlayAnim( 1 ); // brand new dot is green status .
+		m_removalDot2.GetComponent<PackedSprite>().PlayAnim( 1 );
+		m_removalDot3.GetComponent<PackedSprite>().PlayAnim( 1 );
 
 		//Get a pointer for the sound sources
 		m_NoAccessSoundVolume = m_NoAccessSound.volume;
@@ -923,8 +923,8 @@ public class _GameManager : MonoBehaviour
 				// enable it for display
 				// push it down .
 				currentDisk.active = true;
-				( ( PackedSprite )currentDisk.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState );
-				( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
+				currentDisk.GetComponent<PackedSprite>().PlayAnim( spriteAnimState );
+				m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState );
 				// The launch has a random sideways push within plus or minus BallLaunchVelocity
 				// and an upward push of BallLaunchVelocity.
 				currentDisk.rigidbody.AddForce( new Vector3( Random.Range( -BallLaunchVelocity, BallLaunchVelocity ), BallLaunchVelocity, 0 ) );
@@ -1020,14 +1020,14 @@ public class _GameManager : MonoBehaviour
 					{
 						m_toDestroyed.Add( Disc );
 						m_ActiveDisks.Remove( Disc );
-						( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+						Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 						Disc.rigidbody.collider.enabled = false;
 						Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 						Disc.rigidbody.useGravity = false;
 					}
 					CleanUpConnector();
 					m_discCombo.Clear();
-					( ( PackedSprite )m_removalDot3.GetComponent<PackedSprite>() ).PlayAnim( 0 );
+					m_removalDot3.GetComponent<PackedSprite>().PlayAnim( 0 );
 					m_removalDot3.GetComponent<RemovalDots>().Use();
 					m_destroyComboSound.Play();
 				}
@@ -1040,14 +1040,14 @@ public class _GameManager : MonoBehaviour
 					{
 						m_toDestroyed.Add( Disc );
 						m_ActiveDisks.Remove( Disc );
-						( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+						Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 						Disc.rigidbody.collider.enabled = false;
 						Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 						Disc.rigidbody.useGravity = false;
 					}
 					CleanUpConnector();
 					m_discCombo.Clear();
-					( ( PackedSprite )m_removalDot2.GetComponent<PackedSprite>() ).PlayAnim( 0 );
+					m_removalDot2.GetComponent<PackedSprite>().PlayAnim( 0 );
 					m_removalDot2.GetComponent<RemovalDots>().Use();
 					m_destroyComboSound.Play();
 
@@ -1061,14 +1061,14 @@ public class _GameManager : MonoBehaviour
 					{
 						m_toDestroyed.Add( Disc );
 						m_ActiveDisks.Remove( Disc );
-						( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+						Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 						Disc.rigidbody.collider.enabled = false;
 						Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 						Disc.rigidbody.useGravity = false;
 					}
 					CleanUpConnector();
 					m_discCombo.Clear();
-					( ( PackedSprite )m_removalDot1.GetComponent<PackedSprite>() ).PlayAnim( 0 );
+					m_removalDot1.GetComponent<PackedSprite>().PlayAnim( 0 );
 					m_removalDot1.GetComponent<RemovalDots>().Use();
 					m_destroyComboSound.Play();
 				}
@@ -1122,7 +1122,7 @@ public class _GameManager : MonoBehaviour
 						{
 							m_toDestroyed.Add( Disc );
 							m_ActiveDisks.Remove( Disc );
-							( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+							Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 							Disc.rigidbody.collider.enabled = false;
 							Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 							Disc.rigidbody.useGravity = false;
@@ -1210,7 +1210,7 @@ public class _GameManager : MonoBehaviour
 					{
 						m_toDestroyed.Add( Disc );
 						m_ActiveDisks.Remove( Disc );
-						( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+						Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 						Disc.rigidbody.collider.enabled = false;
 						Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 						Disc.rigidbody.useGravity = false;
@@ -1709,9 +1709,9 @@ public class _GameManager : MonoBehaviour
 		m_levelOrTimer.text = "Level 1";
 		m_RemovalWaitTimer = 0f;
 		m_RemovalHoldTimer = 0f;
-		( ( PackedSprite )m_removalDot1.GetComponent<PackedSprite>() ).PlayAnim( 1 ); // brand new dot is green status .
-		( ( PackedSprite )m_removalDot2.GetComponent<PackedSprite>() ).PlayAnim( 1 );
-		( ( PackedSprite )m_removalDot3.GetComponent<PackedSprite>() ).PlayAnim( 1 );
+		m_removalDot1.GetComponent<PackedSprite>().PlayAnim( 1 ); // brand new dot is green status .
+		m_removalDot2.GetComponent<PackedSprite>().PlayAnim( 1 );
+		m_removalDot3.GetComponent<PackedSprite>().PlayAnim( 1 );
 
 		// The game stays stopped until TapToStart, or until perk selection starts arcade mode.
 		m_runGame = false;
@@ -1906,7 +1906,7 @@ public class _GameManager : MonoBehaviour
 		foreach ( GameObject dis in m_detonatorList )
 		{
 			m_toDestroyed.Add( dis );
-			( ( PackedSprite )dis.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+			dis.GetComponent<PackedSprite>().PlayAnim( 8 );
 			dis.rigidbody.collider.enabled = false;
 			dis.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 			dis.rigidbody.useGravity = false;
@@ -2033,8 +2033,8 @@ public class _GameManager : MonoBehaviour
 			// enable it for display
 			// push it down .
 			spawndisk.active = true;
-			( ( PackedSprite )spawndisk.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState );
-			( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
+			spawndisk.GetComponent<PackedSprite>().PlayAnim( spriteAnimState );
+			m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState );
 			spawndisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			spawndisk.rigidbody.velocity = Vector3.zero;
 			spawndisk.rigidbody.collider.enabled = true;
@@ -2048,7 +2048,7 @@ public class _GameManager : MonoBehaviour
 		}
 		m_toDestroyed.Add( a_spawnDisc.gameObject );
 		m_ActiveDisks.Remove( a_spawnDisc.gameObject );
-		( ( PackedSprite )a_spawnDisc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+		a_spawnDisc.GetComponent<PackedSprite>().PlayAnim( 8 );
 		a_spawnDisc.rigidbody.collider.enabled = false;
 		a_spawnDisc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 		a_spawnDisc.rigidbody.useGravity = false;
@@ -2428,7 +2428,7 @@ public class _GameManager : MonoBehaviour
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.useGravity = true;
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.collider.enabled = true;
 			m_DisabledDisks.Add( m_toDestroyed[ m_toDestroyed.Count - 1 ] );
-			( ( PackedSprite )m_toDestroyed[ m_toDestroyed.Count - 1 ].GetComponent<PackedSprite>() ).PlayAnim( 8 );
+			m_toDestroyed[ m_toDestroyed.Count - 1 ].GetComponent<PackedSprite>().PlayAnim( 8 );
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.collider.enabled = false;
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 			m_toDestroyed[ m_toDestroyed.Count - 1 ].rigidbody.useGravity = false;
@@ -2816,8 +2816,8 @@ public class _GameManager : MonoBehaviour
 				// enable it for display
 				// push it down .
 				currentDisk.active = true;
-				( ( PackedSprite )currentDisk.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState );
-				( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
+				currentDisk.GetComponent<PackedSprite>().PlayAnim( spriteAnimState );
+				m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState );
 				currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 				currentDisk.rigidbody.velocity = Vector3.zero;
 				currentDisk.rigidbody.useGravity = true;
@@ -2976,7 +2976,7 @@ public class _GameManager : MonoBehaviour
 	{
 		m_toDestroyed.Add( aBrickDisc );
 		m_ActiveDisks.Remove( aBrickDisc );
-		( ( PackedSprite )aBrickDisc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+		aBrickDisc.GetComponent<PackedSprite>().PlayAnim( 8 );
 		aBrickDisc.rigidbody.collider.enabled = false;
 		aBrickDisc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 		aBrickDisc.rigidbody.useGravity = false;
@@ -3143,8 +3143,8 @@ public class _GameManager : MonoBehaviour
 			m_DisabledDisks.Remove( currentDisk );
 
 			currentDisk.active = true;
-			( ( PackedSprite )currentDisk.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState );
-			( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
+			currentDisk.GetComponent<PackedSprite>().PlayAnim( spriteAnimState );
+			m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState );
 
 			currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			currentDisk.rigidbody.velocity = Vector3.zero;
@@ -3202,8 +3202,8 @@ public class _GameManager : MonoBehaviour
 			m_DisabledDisks.Remove( currentDisk );
 
 			currentDisk.active = true;
-			( ( PackedSprite )currentDisk.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState );
-			( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState );
+			currentDisk.GetComponent<PackedSprite>().PlayAnim( spriteAnimState );
+			m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState );
 
 			currentDisk.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 			currentDisk.rigidbody.velocity = Vector3.zero;
@@ -3244,8 +3244,8 @@ public class _GameManager : MonoBehaviour
 		m_DisabledDisks.Remove( currentDisk1 );
 
 		currentDisk1.active = true;
-		( ( PackedSprite )currentDisk1.GetComponent<PackedSprite>() ).PlayAnim( spriteAnimState1 );
-		( ( PackedSprite )m_ColorInidcator.GetComponent<PackedSprite>() ).PlayAnim( coloursSpriteAnimState1 );
+		currentDisk1.GetComponent<PackedSprite>().PlayAnim( spriteAnimState1 );
+		m_ColorInidcator.GetComponent<PackedSprite>().PlayAnim( coloursSpriteAnimState1 );
 
 		currentDisk1.rigidbody.AddForce( new Vector3( 0, BallLaunchVelocity, 0 ) );
 		currentDisk1.rigidbody.velocity = Vector3.zero;
@@ -3370,7 +3370,7 @@ public class _GameManager : MonoBehaviour
 					{
 						m_toDestroyed.Add( Disc );
 						m_ActiveDisks.Remove( Disc );
-						( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+						Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 						Disc.rigidbody.collider.enabled = false;
 						Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 						Disc.rigidbody.useGravity = false;
@@ -3768,7 +3768,7 @@ public class _GameManager : MonoBehaviour
 						{
 							m_toDestroyed.Add( Disc );
 							m_ActiveDisks.Remove( Disc );
-							( ( PackedSprite )Disc.GetComponent<PackedSprite>() ).PlayAnim( 8 );
+							Disc.GetComponent<PackedSprite>().PlayAnim( 8 );
 							Disc.rigidbody.collider.enabled = false;
 							Disc.transform.localScale = new Vector3( 0.5f, 0.5f, 0.5f );
 							Disc.rigidbody.useGravity = false;
