@@ -20,7 +20,7 @@ public class CoreOverload : MonoBehaviour
 		mIsReducingPulse = false;
 		mPulseTimer = 0;
 		// Expects a child named "GodRays"; its rays start hidden.
-		transform.FindChild("GodRays").GetComponent(typeof(GodRays)).GetComponent<GodRays>().EndCoreOverload();
+		transform.FindChild("GodRays").GetComponent<GodRays>().EndCoreOverload();
     }
 	
 	private void Update()
@@ -64,7 +64,7 @@ public class CoreOverload : MonoBehaviour
 			GetComponent<PackedSprite>().PlayAnim(16);
 			mIsInOverload = true;
 			this.gameObject.tag = "Disk_overloaded";
-			transform.FindChild("GodRays").GetComponent(typeof(GodRays)).GetComponent<GodRays>().StartCoreOverload();
+			transform.FindChild("GodRays").GetComponent<GodRays>().StartCoreOverload();
 		}
 	}
 	
@@ -132,7 +132,7 @@ public class CoreOverload : MonoBehaviour
 
 
 			mIsInOverload = false;
-			transform.FindChild("GodRays").GetComponent(typeof(GodRays)).GetComponent<GodRays>().EndCoreOverload();
+			transform.FindChild("GodRays").GetComponent<GodRays>().EndCoreOverload();
 		}
 	}
 

@@ -69,6 +69,6 @@ public class MultiplierFlash : MonoBehaviour
 		mIsFlashing = true;
 		mTimer = 0;
 		// Restarts the PulseWave child at the new position on every flash.
-		transform.FindChild("PulseWave").GetComponent(typeof(PulseWave)).GetComponent<PulseWave>().Pulse();
+		transform.FindChild("PulseWave").GetComponent<PulseWave>().Pulse();
 	}
 }

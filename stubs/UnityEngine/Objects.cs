@@ -175,7 +175,6 @@ namespace UnityEngine
 		public Collider collider { get { return mGameObject.collider; } }
 
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent( Type type ) { return mGameObject.GetComponent( type ); }
 		public T GetComponentInChildren<T>() where T : Component { return mGameObject.GetComponentInChildren<T>(); }
 
 		internal virtual Component Copy() { return ( Component )MemberwiseClone(); }
