@@ -1301,7 +1301,7 @@ public class Arcade
 		mGameManager.m_HighScore.Text = string.Empty;
 		int i = 0;
 		// The high score is padded with zeros to 6 digits, while the in-game score is padded to 7.
-		while (i < (6 - PreviewLabs.PlayerPrefs.GetInt("ArcadeHighScore").ToString().ToString().Length))
+		while (i < (6 - PreviewLabs.PlayerPrefs.GetInt("ArcadeHighScore").ToString().Length))
 		{
 			mGameManager.m_HighScore.Text += "0";
 			++i;

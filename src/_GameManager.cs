@@ -1756,11 +1756,11 @@ public class _GameManager : MonoBehaviour
 			m_HighScore.Text = "";
 			// The high score is padded to 6 digits and the high level to 2, for example "000150"
 			// and "07".
-			for ( int i = 0; i < 6 - PreviewLabs.PlayerPrefs.GetInt( "HighScore" ).ToString().ToString().Length; i++ )
+			for ( int i = 0; i < 6 - PreviewLabs.PlayerPrefs.GetInt( "HighScore" ).ToString().Length; i++ )
 			{
 				m_HighScore.Text += "0";
 			}
-			m_HighScore.Text += PreviewLabs.PlayerPrefs.GetInt( "HighScore" ).ToString().ToString();
+			m_HighScore.Text += PreviewLabs.PlayerPrefs.GetInt( "HighScore" ).ToString();
 
 			if ( m_currentLevel > PreviewLabs.PlayerPrefs.GetInt( "HighLevel" ) )
 			{
@@ -1768,11 +1768,11 @@ public class _GameManager : MonoBehaviour
 				PreviewLabs.PlayerPrefs.Flush();
 			}
 			m_HighLevel.Text = "";
-			for ( int i = 0; i < 2 - PreviewLabs.PlayerPrefs.GetInt( "HighLevel" ).ToString().ToString().Length; i++ )
+			for ( int i = 0; i < 2 - PreviewLabs.PlayerPrefs.GetInt( "HighLevel" ).ToString().Length; i++ )
 			{
 				m_HighLevel.Text += "0";
 			}
-			m_HighLevel.Text += PreviewLabs.PlayerPrefs.GetInt( "HighLevel" ).ToString().ToString();
+			m_HighLevel.Text += PreviewLabs.PlayerPrefs.GetInt( "HighLevel" ).ToString();
 		}
 		else
 		{
