@@ -843,7 +843,7 @@ public class Arcade
                     {
                         mGameManager.m_KillDiscFurySound.Play();
                     }
-					int i = 0, count = 0;
+					int i = 0;
 					mGameManager.mNumberOfCombosSwiped ++;
 					// The score is padded with zeros on the left to 7 digits. A score that already
 					// has 7 digits or more gets no padding.
@@ -959,7 +959,7 @@ public class Arcade
                     {
                         mGameManager.m_KillDiscFurySound.Play();
                     }
-					int i = 0, count = 0;
+					int i = 0;
 
 					mGameManager.mNumberOfCombosSwiped ++;
 					for (i = 0; i < 7 - mGameManager.m_score.ToString().Length; ++i)

@@ -2137,7 +2137,7 @@ public class _GameManager : MonoBehaviour
 			{
 				Vector3 point1 = m_discCombo[ i ].transform.position;
 				// Moves the line 5 units toward the camera so it draws over the discs.
-				point1.z = point1.z -= 5;
+				point1.z -= 5;
 				m_connectorPoints[ i ] = point1;
 				Vector3 boom = new Vector3( -1000f, -1000f, 0f );
 				for ( int j = i; j < m_connectorPoints.Length; j++ )
@@ -2163,7 +2163,7 @@ public class _GameManager : MonoBehaviour
 		if ( m_discCombo.Count > 0 )
 		{
 			Vector3 point1 = m_discCombo[ m_discCombo.Count - 1 ].transform.position;
-			point1.z = point1.z -= 5;
+			point1.z -= 5;
 			m_connectorPoints[ m_discCombo.Count - 1 ] = point1;
 
 
@@ -3129,8 +3129,7 @@ public class _GameManager : MonoBehaviour
 			coloursSpriteAnimState = 1;
 			disklight = a_greenTrail;
 
-			Vector3 tmpSpawnPos = new Vector3();
-			tmpSpawnPos = m_spawnPos.transform.position;
+			Vector3 tmpSpawnPos = m_spawnPos.transform.position;
 			// The tutorial drops three green discs 180 units apart. A single swipe across them
 			// completes the step.
 			tmpSpawnPos.x = -180 + 180 * i;
@@ -3190,8 +3189,7 @@ public class _GameManager : MonoBehaviour
 			coloursSpriteAnimState = 1;
 			Texture disklight = a_greenTrail;
 
-			Vector3 tmpSpawnPos = new Vector3();
-			tmpSpawnPos = m_spawnPos.transform.position;
+			Vector3 tmpSpawnPos = m_spawnPos.transform.position;
 			tmpSpawnPos.x = -150 + 150 * i;
 			tmpSpawnPos.y = ( m_spawnPos.position.y );
 
@@ -3230,12 +3228,10 @@ public class _GameManager : MonoBehaviour
 		Texture disklight1 = a_greenTrail;
 
 
-		Vector3 tmpSpawnPos1 = new Vector3();
-		tmpSpawnPos1 = m_spawnPos.transform.position;
+		Vector3 tmpSpawnPos1 = m_spawnPos.transform.position;
 		// The detonator drops 200 units above the green discs, so it lands on top and can join the
 		// chain.
 		tmpSpawnPos1.y += 200;
-		tmpSpawnPos1.x = tmpSpawnPos1.x;
 
 		currentDisk1.transform.position = tmpSpawnPos1;
 		currentDisk1.rigidbody.position = tmpSpawnPos1;
