@@ -2323,7 +2323,7 @@ public class _GameManager : MonoBehaviour
 		// LevelProgression = 1, level 1 needs 0+3 = 3 combos and level 2 needs 3+6 = 9.
 		// mNumberOfCombosSwiped is reset only in StartGame, so it is compared as a running total
 		// for the whole game.
-		int jump = ( int )( 3f * Mathf.Pow( m_currentLevel - 1, LevelProgression ) ) + ( int )( 3f * Mathf.Pow( m_currentLevel, LevelProgression ) );
+		int jump = ( int )( BASE_COMBOS_PER_LEVEL * Mathf.Pow( m_currentLevel - 1, LevelProgression ) ) + ( int )( BASE_COMBOS_PER_LEVEL * Mathf.Pow( m_currentLevel, LevelProgression ) );
 		if ( m_currentLevel <= 5 )
 		{
 			m_freezeSpawnRate = 2;
