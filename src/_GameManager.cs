@@ -959,14 +959,14 @@ public class _GameManager : MonoBehaviour
 			}
 		}
 
-		bool hit = false;
+		bool end = false;
 		//Correctly disable a mousestate
 		if ( Input.touchCount > 0 )
 		{
-			hit = Input.touches[ 0 ].phase == TouchPhase.Ended;
+			end = Input.touches[ 0 ].phase == TouchPhase.Ended;
 		}
 
-		if ( hit )
+		if ( end )
 		{
 			// reset the bad connection sprite .
 			m_BadConnection.transform.position = new Vector3( -1000f, -1000f, 0f );
@@ -3292,13 +3292,13 @@ public class _GameManager : MonoBehaviour
 			}
 		}
 
-		bool hit = false;
+		bool end = false;
 		if ( Input.touchCount > 0 )
 		{
-			hit = Input.touches[ 0 ].phase == TouchPhase.Ended;
+			end = Input.touches[ 0 ].phase == TouchPhase.Ended;
 		}
 
-		if ( hit )
+		if ( end )
 		{
 			// reset the bad connection sprite .
 			m_BadConnection.transform.position = new Vector3( -1000f, -1000f, 0f );
@@ -3672,13 +3672,13 @@ public class _GameManager : MonoBehaviour
 			}
 		}
 
-		bool hit = false;
+		bool end = false;
 		if ( Input.touchCount > 0 )
 		{
-			hit = Input.touches[ 0 ].phase == TouchPhase.Ended;
+			end = Input.touches[ 0 ].phase == TouchPhase.Ended;
 		}
 
-		if ( hit )
+		if ( end )
 		{
 			// reset the bad connection sprite .
 			m_BadConnection.transform.position = new Vector3( -1000f, -1000f, 0f );
